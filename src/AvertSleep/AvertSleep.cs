@@ -296,7 +296,7 @@ internal static partial class AvertSleep
             return false;
         }
 
-        Param.Timer = exit ? ETimer.Exit : ETimer.Switch;
+        Param.Timer = exit ? ETimer.StartExit : ETimer.Start;
 
         return true;
     }
@@ -432,6 +432,18 @@ internal static partial class AvertSleep
     internal static int DpiUnS(int v)
     {
         return DpiScaling ? (int)Math.Round(v / DpiScale) : v;
+    }
+
+    /// <summary>
+    /// Scales the designed form size and column widths, kept as the values a reset returns to.
+    /// </summary>
+    internal static void SetDpiScaling(ref Size size, ref int[] widths)
+    {
+        size = new Size(DpiScl(size.Width), DpiScl(size.Height));
+        for (int i = 0; i < widths.Length; i++)
+        {
+            widths[i] = DpiScl(widths[i]);
+        }
     }
 
     internal static void SetForDpiScalingIf(Control control, bool menu)

@@ -36,6 +36,7 @@ namespace AvertSleep
         private readonly int[] ProcInterval;
 
         private static IntPtr PwrHandle;
+        private static DeviceNotifyCallbackRoutine PwrCallback;
 
         private static bool FmShown;
         private static FmAvertSleep ShowAboutFm;
@@ -311,7 +312,7 @@ namespace AvertSleep
             public override string ToString()
             {
                 if (Name != null)
-                    return LimitWidth($"{DelEndsExeIf(Name)} {Args}", 40, "..") + " " + Path;
+                    return $"{DelEndsExeIf(Name)} {Args}".LimitWidth(40, "..") + " " + Path;
                 else
                     return "このドロップダウン・リストを更新 -- " + Args;
             }
@@ -689,14 +690,26 @@ namespace AvertSleep
         #region フォーム基本動作
         public FmAvertSleep(bool help)
         {
+            this.IgnoreEvent = true;
             this.ShowHelp = help;
             if (help == false)
             {
+                This = this;
+                Start = AvertSleep.Param.Start;
                 InitializeComponent();
+                this.HandleCreated += new EventHandler(this.FmAvertSleepHandleCreated);
+                this.ThisSize = this.Size;
+                (this.LvProcessCol = new int[this.LvProcess.Columns.Count]).Fill(i => this.LvProcess.Columns[i].Width);
+                this.ProcInterval = new[] { 3000, 1000, 5000, 10000, 30000, 60000 };
+                AvertSleep.SetForDpiScalingIf(this, true);
                 // Scales the stored default size and column widths before they are used as reset
                 // values.
                 AvertSleep.SetDpiScaling(ref ThisSize, ref LvProcessCol);
                 this.TmProcess.Interval = ProcInterval[0];
+                CStgs.Restore(false, out string err);
+                if (err != null)
+                    MBox("設定の読み込みに失敗しました。\r\n\r\n" + err);
+                SetTimerInitial();
                 #region コントロール初期値設定
                 this.CmbProcTgt.SelectedIndex = 0;
                 this.CmbProcArg.SelectedIndex = 0;
@@ -718,6 +731,20 @@ namespace AvertSleep
         }
         private void FmAvertSleepLoad(object sender, EventArgs e)
         {
+            if (ShowHelp == true)
+            {
+                CStgs.Restore(true, out _);
+                return;
+            }
+            // The callback is kept in a field, alive as long as the registration.
+            PwrCallback = (context, type, setting) =>
+            {
+                if (type == PBT_APMSUSPEND || type == PBT_APMRESUMEAUTOMATIC)
+                    BeginInvoke(new Action(() => OnSuspendResume(type == PBT_APMSUSPEND)));
+                return 0;
+            };
+            var dnsp = new DEVICE_NOTIFY_SUBSCRIBE_PARAMETERS { Callback = PwrCallback };
+            PowerRegisterSuspendResumeNotification(DEVICE_NOTIFY_CALLBACK, ref dnsp, out PwrHandle);
         }
         private void FmAvertSleepHandleCreated(object sender, EventArgs e)
         {
@@ -1612,7 +1639,7 @@ namespace AvertSleep
                 string Del(string pth)
                 {
                     // A missing file counts as deleted.
-                    if (File.Exists(pth) == false || DeleteFile(pth, This, false) == true)
+                    if (File.Exists(pth) == false || DeleteFile(pth, This, false, null) == true)
                         return null;
                     return "設定ファイルを削除できません。\r\n\r\n" + pth;
                 }
@@ -1726,6 +1753,7 @@ namespace AvertSleep
                     Stgs = new CStgs
                     {
                         IconValue = This.CxIconValue.CheckState,
+                        MouseInterval = This.TmMouseInput.Interval,
                         Process = ps,
                     };
                     return;
@@ -2166,7 +2194,7 @@ namespace AvertSleep
             else if (tmi == this.TsmiHideFocusBorder)
             {
                 var access = mfk == Keys.Shift;
-                var ui = access ? Util.EUISF.Hide_accelerators_UISF : Util.EUISF.Hide_focus_rectangles_UISF;
+                var ui = access ? Util.EUISF.HideAccel : Util.EUISF.HideFocus;
                 var err = Util.ChanegeUiState(this.Handle, Util.EUIS.Set, ui);
                 if (err != 0)
                 {

@@ -168,7 +168,7 @@ namespace Library
                 uint lExStyle = (uint)res.ToInt64();
                 // Only the first overlapping window decides bTopMost. Windows further up the
                 // Z-order are not examined.
-                bTopMost = (lExStyle & (int)NativeMethods.WS_EX_STYLE.WS_EX_TOPMOST) != 0;
+                bTopMost = (lExStyle & (int)NativeMethods.WS_EX.TOPMOST) != 0;
                 break;
             }
             return bOverlapped;
@@ -446,6 +446,11 @@ namespace Library
             string execName = Path.GetFileName(appPath);
             if (execName.IndexOf(' ') >= 0) execName = '\"' + execName + '\"';
             return (args, args == null ? execName : execName + ' ' + args);
+        }
+
+        internal static void Fill<T>(this T[] array, Func<int, T> value)
+        {
+            for (int i = 0; i < array.Length; i++) array[i] = value(i);
         }
 
         internal static string FileSignature(string path)
