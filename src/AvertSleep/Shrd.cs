@@ -13,7 +13,7 @@ internal static partial class AvertSleep
     /// the request after it and sends WM_APP with the key and this process id. Returns whether the
     /// request was delivered.
     /// </summary>
-    private static bool SendRequest()
+    internal static bool SendRequest()
     {
         long hWnd;
         try

@@ -1,5 +1,6 @@
 using AvertSleep;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 // The values are CMy's constants, shared with the code.
@@ -15,3 +16,4 @@ using System.Runtime.InteropServices;
 [assembly: Guid(CMy.Guid)]
 [assembly: AssemblyVersion(CMy.Version)]
 [assembly: AssemblyFileVersion(CMy.Version)]
+[assembly: InternalsVisibleTo("AvertSleep.Tests")]

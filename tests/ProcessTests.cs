@@ -1,0 +1,46 @@
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace AvertSleep.Tests;
+
+[Collection(Ui.Collection)]
+public class ProcessTests
+{
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void SystemIsHeldWhileTheProcessRuns(bool querySearch) => Ui.Run(() =>
+    {
+        // A process of a name of its own: a copy of sleep.
+        Directory.CreateDirectory(Ui.Dir);
+        var exe = Path.Combine(Ui.Dir, "sleeper");
+        if (!File.Exists(exe))
+            File.Copy("/bin/sleep", exe);
+        using var child = Process.Start(exe, "60");
+        var fm = Ui.Start("-release");
+        var query = Ui.Item<ToolStripMenuItem>(fm, "TsmiQuerySearch");
+        if (query.Checked != querySearch)
+            query.PerformClick();
+        var cmb = Ui.Ctl<ComboBox>(fm, "CmbProcess");
+        cmb.SelectedIndex = 0;
+        cmb.SelectedIndex = cmb.Items.Cast<object>().ToList().FindIndex(o => o.ToString() == "sleeper 60 " + exe);
+        // Windows raises ItemChecked for an item added checked, Mono does not: it is checked again.
+        var item = Ui.Ctl<ListView>(fm, "LvProcess").Items[0];
+        item.Checked = false;
+        item.Checked = true;
+        Assert.Equal("ON 1", Ui.Ctl<Label>(fm, "LaProcOn").Text);
+        Ui.Ctl<ComboBox>(fm, "CmbProcTgt").SelectedIndex = (int)EProcTgt.System;
+        Ui.Ctl<ComboBox>(fm, "CmbProcArg").SelectedIndex = (int)EProcArg.Unset;
+        Ui.Ctl<CheckBox>(fm, "CxProcess").Checked = true;
+        Assert.True(FmAvertSleep.ProcSys);
+        Assert.Equal((EExeState.System, CMy.Name + " S"), (Ui.ExeState, fm.Text));
+        child.Kill();
+        child.WaitForExit();
+        Assert.True(Ui.Pump(() => Ui.ExeState == EExeState.Release, 6000));
+        Assert.False(FmAvertSleep.ProcSys);
+        fm.Close();
+    });
+}
