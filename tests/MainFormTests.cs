@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -82,6 +83,22 @@ public class MainFormTests
         Assert.False(Ui.Ctl<Button>(fm, "BtHour").Enabled);
         tb.Text = "";
         Assert.Equal("値が入力されていません。", Ui.Ctl<Label>(fm, "LaTimer").Text);
+        fm.Close();
+    });
+
+    [Fact]
+    public void MouseInputNudgesWhileTheDisplayIsHeld() => Ui.Run(() =>
+    {
+        var fm = Ui.Start("-display");
+        var tm = (Timer)typeof(FmAvertSleep).GetField("TmMouseInput", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fm);
+        Assert.True(tm.Enabled);
+        // A tick at once: SendInput succeeds and the normal interval comes back.
+        tm.Interval = 100;
+        Assert.True(Ui.Pump(() => tm.Interval != 100, 3000));
+        Assert.Equal(50000, tm.Interval);
+        Assert.DoesNotContain("マウス入力失敗", Ui.LogText(fm));
+        Ui.Ctl<CheckBox>(fm, "CxDisplay").Checked = false;
+        Assert.False(tm.Enabled);
         fm.Close();
     });
 

@@ -33,7 +33,9 @@ namespace Library
                 if (About != null)
                 {
                     About.Icon = value;
-                    ((PictureBox)About.Controls[nameof(Icon)]).Image = value?.ToBitmap();
+                    var pb = (PictureBox)About.Controls[nameof(Icon)];
+                    pb.Image?.Dispose();
+                    pb.Image = value?.ToBitmap();
                 }
             }
         }
@@ -140,6 +142,7 @@ namespace Library
             fm.Controls.AddRange(new Control[] { pb, tb, ll, bt });
             fm.AcceptButton = bt;
             fm.CancelButton = bt;
+            fm.ActiveControl = bt;
             // Closing hides the window so that it keeps its place and is reused.
             fm.FormClosing += (o, e) =>
             {
