@@ -46,7 +46,7 @@ namespace Library
             var pathXml = pathBin + csXml;
             var exBin = File.Exists(pathBin);
             var exXml = File.Exists(pathXml);
-            bin = exBin && (!exXml || File.GetLastWriteTimeUtc(pathBin) >= File.GetLastWriteTimeUtc(pathXml)) || !exXml;
+            bin = !exXml || exBin && File.GetLastWriteTimeUtc(pathBin) >= File.GetLastWriteTimeUtc(pathXml);
             err = null;
             if (!exBin && !exXml) return null;
             var path = bin ? pathBin : pathXml;
