@@ -29,6 +29,8 @@ namespace Library
             get => Icon_;
             set
             {
+                // SetViewState hands the icon over on every change of view, mostly unchanged.
+                if (value == Icon_) return;
                 Icon_ = value;
                 if (About != null)
                 {
