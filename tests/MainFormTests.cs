@@ -86,9 +86,19 @@ public class MainFormTests
         fm.Close();
     });
 
-    [Fact]
-    public void MouseInputNudgesWhileTheDisplayIsHeld() => Ui.Run(() =>
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void MouseInputNudgesWhileTheDisplayIsHeld(bool savedWithoutInterval) => Ui.Run(() =>
     {
+        if (savedWithoutInterval)
+        {
+            // Settings whose file holds no mouse interval: the default one stays.
+            var saved = Ui.Start("-normal");
+            Ui.Ctl<CheckBox>(saved, "CxSave").CheckState = CheckState.Indeterminate;
+            FmAvertSleep.Stgs.MouseInterval = 0;
+            saved.Close();
+        }
         var fm = Ui.Start("-display");
         var tm = (Timer)typeof(FmAvertSleep).GetField("TmMouseInput", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fm);
         Assert.True(tm.Enabled);
@@ -99,6 +109,7 @@ public class MainFormTests
         Assert.DoesNotContain("マウス入力失敗", Ui.LogText(fm));
         Ui.Ctl<CheckBox>(fm, "CxDisplay").Checked = false;
         Assert.False(tm.Enabled);
+        Ui.Ctl<CheckBox>(fm, "CxSave").CheckState = CheckState.Unchecked;
         fm.Close();
     });
 
@@ -112,6 +123,7 @@ public class MainFormTests
         var text = Ui.Ctl<RichTextBox>(help, "RtHelp").Text;
         Assert.Contains("-timer <時間>", text);
         Assert.DoesNotContain("QuerySearch", text);
+        Assert.Equal(new[] { "BtAbout", "RtHelp" }, help.Controls.Cast<Control>().Select(c => c.Name).OrderBy(n => n));
         fm.Close();
     });
 

@@ -43,4 +43,31 @@ public class ProcessTests
         Assert.False(FmAvertSleep.ProcSys);
         fm.Close();
     });
+
+    [Fact]
+    public void QuotedPathWithoutArgumentsIsListedAndMatched() => Ui.Run(() =>
+    {
+        // A copy of cat in a folder with a space, started with no argument: its command line is
+        // only the quoted path.
+        var dir = Path.Combine(Ui.Dir, "a b");
+        Directory.CreateDirectory(dir);
+        var exe = Path.Combine(dir, "catter");
+        if (!File.Exists(exe))
+            File.Copy("/bin/cat", exe);
+        using var child = Process.Start(new ProcessStartInfo(exe) { UseShellExecute = false, RedirectStandardInput = true });
+        var fm = Ui.Start("-release");
+        var cmb = Ui.Ctl<ComboBox>(fm, "CmbProcess");
+        cmb.SelectedIndex = 0;
+        cmb.SelectedIndex = cmb.Items.Cast<object>().ToList().FindIndex(o => o.ToString() == "catter  " + exe);
+        var item = Ui.Ctl<ListView>(fm, "LvProcess").Items[0];
+        item.Checked = false;
+        item.Checked = true;
+        // The argument must equal "", which the command line without its path does.
+        Ui.Ctl<ComboBox>(fm, "CmbProcArg").SelectedIndex = (int)EProcArg.Any;
+        Ui.Ctl<CheckBox>(fm, "CxProcess").Checked = true;
+        Assert.Equal(EExeState.Both, Ui.ExeState);
+        child.Kill();
+        child.WaitForExit();
+        fm.Close();
+    });
 }

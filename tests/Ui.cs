@@ -64,6 +64,7 @@ internal static class Ui
         Assert.True(AvertSleep.ReadArgs(args));
         // What one process's earlier form left behind: a main form starts once in a process.
         FmAvertSleep.Help = null;
+        CMy.StgsRead = false;
         typeof(FmAvertSleep).GetField("Shm", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         var fm = new FmAvertSleep(false);
         fm.Show();

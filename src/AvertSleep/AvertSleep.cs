@@ -272,18 +272,26 @@ internal static partial class AvertSleep
                 return false;
             }
 
-            // An unknown unit gives zero, which the one-second minimum below rejects.
-            TimeSpan addSpan = unit == '日' || unit == 'd' ? TimeSpan.FromDays(timeSp) :
-                               unit == '時' || unit == 'h' ? TimeSpan.FromHours(timeSp) :
-                               unit == '分' || unit == 'm' ? TimeSpan.FromMinutes(timeSp) :
-                               unit == '秒' || unit == 's' ? TimeSpan.FromSeconds(timeSp) : TimeSpan.Zero;
-
-            if (addSpan < minSp)
+            try
             {
+                // An unknown unit gives zero, which the one-second minimum below rejects.
+                TimeSpan addSpan = unit == '日' || unit == 'd' ? TimeSpan.FromDays(timeSp) :
+                                   unit == '時' || unit == 'h' ? TimeSpan.FromHours(timeSp) :
+                                   unit == '分' || unit == 'm' ? TimeSpan.FromMinutes(timeSp) :
+                                   unit == '秒' || unit == 's' ? TimeSpan.FromSeconds(timeSp) : TimeSpan.Zero;
+
+                if (addSpan < minSp)
+                {
+                    return false;
+                }
+
+                Param.TimerDate = now + addSpan;
+            }
+            catch (Exception ex) when (ex is ArgumentException || ex is OverflowException)
+            {
+                // A span or date past what TimeSpan and DateTime hold is invalid too.
                 return false;
             }
-
-            Param.TimerDate = now + addSpan;
         }
         else if (!DateTime.TryParse(text, out Param.TimerDate))
         {

@@ -373,12 +373,13 @@ namespace AvertSleep
         {
             // Removes the executable part of a command line. '"C:\a b\x.exe" -y' becomes "-y": the
             // search finds the closing quote and the +2 skips it and the space. 'x.exe -y' becomes
-            // "-y" through the first space. With no separator, the line is returned unchanged.
+            // "-y" through the first space. A quoted path with nothing after it becomes "". With no
+            // separator, the line is returned unchanged.
             if (string.IsNullOrEmpty(cmdLine)) return cmdLine;
             var c = cmdLine[0];
             char fr1 = c == '\"' ? c : ' ';
             var ix = cmdLine.IndexOf(fr1, 1);
-            if (ix >= 0) return cmdLine.Substring(ix + (fr1 == ' ' ? 1 : 2));
+            if (ix >= 0) return cmdLine.Substring(Math.Min(cmdLine.Length, ix + (fr1 == ' ' ? 1 : 2)));
             return cmdLine;
         }
         internal static string DelEndsExeIf(string name)
@@ -838,7 +839,7 @@ namespace AvertSleep
                 return;
             }
             // Limits the drop-down to the space left below the combo.
-            var dh = this.PnProcL.Bottom - this.CmbProcess.Bottom + this.PnProcU.Top;
+            var dh = this.PnProcL.Bottom - this.CmbProcess.Bottom - this.PnProcU.Top;
             if (0 < dh) this.CmbProcess.DropDownHeight = dh;
         }
         #endregion フォーム基本動作
@@ -1184,7 +1185,7 @@ namespace AvertSleep
             this.SuspendLayout();
             this.Icon = This.Icon;
             this.Text = CMy.TextHelp;
-            foreach (Control cl in this.Controls) if (cl != this.BtAbout) this.Controls.Remove(cl);
+            foreach (Control cl in new System.Collections.ArrayList(this.Controls)) if (cl != this.BtAbout) this.Controls.Remove(cl);
             this.TpHelp.Controls.Remove(this.RtHelp);
             this.Controls.Add(this.RtHelp);
             this.RtHelp.Dock = DockStyle.None;
@@ -1842,12 +1843,13 @@ namespace AvertSleep
                 #endregion Process
                 This.TsmiQuerySearch.Checked = Stgs.QuerySearch;
                 // A zero interval marks settings saved without mouse options, so both stay at
-                // their defaults.
+                // their defaults, and the default interval is the one a nudge returns to.
                 if (0 < Stgs.MouseInterval)
                 {
                     This.CxMouseInput.CheckState = Stgs.MouseInput;
                     This.TmMouseInput.Interval = Stgs.MouseInterval;
                 }
+                else Stgs.MouseInterval = This.TmMouseInput.Interval;
             }
             internal static void RestoreShowTabPages()
             {

@@ -348,7 +348,7 @@ namespace Library
                 count += wide;
                 if ((posM == -8) && (count > lenTxt)) 
                     posM = i - 1;
-                else if (count > limit) return posM == -1 ? more : txt.Substring(0, posM) + more;
+                if (count > limit) return posM == -1 ? more : txt.Substring(0, posM + 1) + more;
             }
             return txt;
         }
