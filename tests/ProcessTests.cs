@@ -9,6 +9,20 @@ namespace AvertSleep.Tests;
 [Collection(Ui.Collection)]
 public class ProcessTests
 {
+    /// <summary>
+    /// Adds the process listed as text in the drop-down, as a user picks it.
+    /// </summary>
+    private static void AddFromList(FmAvertSleep fm, string text)
+    {
+        var cmb = Ui.Ctl<ComboBox>(fm, "CmbProcess");
+        cmb.SelectedIndex = 0;
+        cmb.SelectedIndex = cmb.Items.Cast<object>().ToList().FindIndex(o => o.ToString() == text);
+        // Windows raises ItemChecked for an item added checked, Mono does not: it is checked again.
+        var item = Ui.Ctl<ListView>(fm, "LvProcess").Items[0];
+        item.Checked = false;
+        item.Checked = true;
+    }
+
     [Theory]
     [InlineData(true)]
     [InlineData(false)]
@@ -24,13 +38,7 @@ public class ProcessTests
         var query = Ui.Item<ToolStripMenuItem>(fm, "TsmiQuerySearch");
         if (query.Checked != querySearch)
             query.PerformClick();
-        var cmb = Ui.Ctl<ComboBox>(fm, "CmbProcess");
-        cmb.SelectedIndex = 0;
-        cmb.SelectedIndex = cmb.Items.Cast<object>().ToList().FindIndex(o => o.ToString() == "sleeper 60 " + exe);
-        // Windows raises ItemChecked for an item added checked, Mono does not: it is checked again.
-        var item = Ui.Ctl<ListView>(fm, "LvProcess").Items[0];
-        item.Checked = false;
-        item.Checked = true;
+        AddFromList(fm, "sleeper 60 " + exe);
         Assert.Equal("ON 1", Ui.Ctl<Label>(fm, "LaProcOn").Text);
         Ui.Ctl<ComboBox>(fm, "CmbProcTgt").SelectedIndex = (int)EProcTgt.System;
         Ui.Ctl<ComboBox>(fm, "CmbProcArg").SelectedIndex = (int)EProcArg.Unset;
@@ -56,12 +64,7 @@ public class ProcessTests
             File.Copy("/bin/cat", exe);
         using var child = Process.Start(new ProcessStartInfo(exe) { UseShellExecute = false, RedirectStandardInput = true });
         var fm = Ui.Start("-release");
-        var cmb = Ui.Ctl<ComboBox>(fm, "CmbProcess");
-        cmb.SelectedIndex = 0;
-        cmb.SelectedIndex = cmb.Items.Cast<object>().ToList().FindIndex(o => o.ToString() == "catter  " + exe);
-        var item = Ui.Ctl<ListView>(fm, "LvProcess").Items[0];
-        item.Checked = false;
-        item.Checked = true;
+        AddFromList(fm, "catter  " + exe);
         // The argument must equal "", which the command line without its path does.
         Ui.Ctl<ComboBox>(fm, "CmbProcArg").SelectedIndex = (int)EProcArg.Any;
         Ui.Ctl<CheckBox>(fm, "CxProcess").Checked = true;
