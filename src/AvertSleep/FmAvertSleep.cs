@@ -1580,7 +1580,7 @@ namespace AvertSleep
             var cs = ShowHelp ? CheckState.Checked : this.CxSave.CheckState;
             if (cs != CheckState.Unchecked)
             {
-                var name = ShowHelp ? "AvertSleepHelp" : "AvertSleep" + (cs == CheckState.Checked ? null : ".xml");
+                var name = ShowHelp ? CMy.StgsHelp : CMy.Stgs + (cs == CheckState.Checked ? null : ".xml");
                 // Settings count as read only when the file format matches the current choice.
                 // Help always uses its own file.
                 var read = CMy.StgsRead && (ShowHelp || CMy.StgsBin == (cs == CheckState.Checked));
@@ -1598,7 +1598,7 @@ namespace AvertSleep
         /// The contract names and namespaces define the saved-file format. Changing them stops
         /// older files from loading.
         /// </summary>
-        [DataContract(Name = "Stgs", Namespace = "http://schemas.datacontract.org/2004/07/AvertSleep")]
+        [DataContract(Name = "Stgs", Namespace = CMy.NameSpace)]
         internal class CStgs
         {
             #region Fields
@@ -1660,7 +1660,7 @@ namespace AvertSleep
                 // Unchecked deletes both the binary and the .xml file instead of saving.
                 if (This.CxSave.CheckState == CheckState.Unchecked)
                 {
-                    var pth = Path.Combine(dir, "AvertSleep");
+                    var pth = Path.Combine(dir, CMy.Stgs);
                     err = Del(pth);
                     if (err != null) return;
                     err = Del(pth + ".xml");
@@ -1726,7 +1726,7 @@ namespace AvertSleep
                     AvertSleep.DpiUnS(This.LvProcess.Columns[i].Width));
                 #endregion Process
                 Stgs.QuerySearch = This.TsmiQuerySearch.Checked;
-                Library.CDataAndSettings.Save(dir, "AvertSleep", Stgs, CMy.StgsBin, Stgs.SavePrev, out err);
+                Library.CDataAndSettings.Save(dir, CMy.Stgs, Stgs, CMy.StgsBin, Stgs.SavePrev, out err);
             }
             internal static void Restore(bool help, out string err)
             {
@@ -1745,7 +1745,7 @@ namespace AvertSleep
                     return;
                 }
                 // CMy.StgsBin receives which format was found.
-                Stgs = (CStgs)CDataAndSettings.Load(CMy.StgsDir, "AvertSleep", typeof(CStgs), out CMy.StgsBin, out err);
+                Stgs = (CStgs)CDataAndSettings.Load(CMy.StgsDir, CMy.Stgs, typeof(CStgs), out CMy.StgsBin, out err);
                 // With no file, defaults are used, including an empty process list so later code
                 // never meets a null Items.
                 if (Stgs == null)
@@ -1871,7 +1871,7 @@ namespace AvertSleep
         /// <summary>
         /// This class shares the contract name "Stgs" with CStgs. It is part of the saved format.
         /// </summary>
-        [DataContract(Name = "Stgs", Namespace = "http://schemas.datacontract.org/2004/07/AvertSleep")]
+        [DataContract(Name = "Stgs", Namespace = CMy.NameSpace)]
         internal class CProc
         {
             [DataMember] internal bool Enable;
@@ -1881,7 +1881,7 @@ namespace AvertSleep
             [DataMember] internal bool Abbr;
             [DataMember] internal bool Expand;
         }
-        [DataContract(Name = "ProcessItem", Namespace = "http://schemas.datacontract.org/2004/07/AvertSleep")]
+        [DataContract(Name = "ProcessItem", Namespace = CMy.NameSpace)]
         internal class CProcItem
         {
             [DataMember] internal bool IsOn;
@@ -2237,7 +2237,7 @@ namespace AvertSleep
         {
             var sz2 = CMy.DevEnv ?
                 "\r\nDEVENV Release, " + Dt(BuildDate.Date) : null;
-            var s = "Version 2.2.0.1" + sz2;
+            var s = "Version " + CMy.Version + sz2;
             this.TtGeneral.SetToolTip(this.BtAbout, s);
             Help?.TtGeneral.SetToolTip(Help.BtAbout, s);
         }
