@@ -8,13 +8,13 @@ namespace AvertSleep.Properties;
 [GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "17.8.0.0")]
 internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase
 {
-    private static global::System.Configuration.ApplicationSettingsBase defaultInstance = ((global::System.Configuration.ApplicationSettingsBase)((global::System.Configuration.ApplicationSettingsBase)global::System.Configuration.ApplicationSettingsBase.Synchronized((global::System.Configuration.ApplicationSettingsBase)new Settings())));
+    private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
 
     public static Settings Default
     {
         get
         {
-            return ((Settings)(defaultInstance));
+            return defaultInstance;
         }
     }
 }
