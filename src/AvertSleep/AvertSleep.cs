@@ -461,9 +461,9 @@ internal static partial class AvertSleep
             // Children are scaled before the control itself is checked.
             if (c.Controls.Count != 0)
             {
-                foreach (object item in c.Controls)
+                foreach (Control item in c.Controls)
                 {
-                    SetForDpiScaling((Control)item);
+                    SetForDpiScaling(item);
                 }
             }
 
@@ -526,9 +526,9 @@ internal static partial class AvertSleep
         {
             if (tsi is ToolStripMenuItem tsmi && tsmi.HasDropDown)
             {
-                foreach (object item in tsmi.DropDownItems)
+                foreach (ToolStripItem item in tsmi.DropDownItems)
                 {
-                    SetForDpiScalingTsi((ToolStripItem)item);
+                    SetForDpiScalingTsi(item);
                 }
             }
             else if (tsi is ToolStripTextBox tstb && !tstb.AutoSize)
@@ -557,9 +557,9 @@ internal static partial class AvertSleep
             return;
         }
 
-        foreach (object item in ctMenu.Items)
+        foreach (ToolStripItem item in ctMenu.Items)
         {
-            SetForDpiScalingTsi((ToolStripItem)item);
+            SetForDpiScalingTsi(item);
         }
     }
 }

@@ -287,7 +287,7 @@ namespace AvertSleep
                         continue;
                     }
                     if (bo || so) sys = true;
-                    if (dsp |= bo || dd) dsp = true;
+                    if (bo || dd) dsp = true;
                     // Both flags true is the strongest possible result, so both loops stop early.
                     if (sys & dsp) break;
                 }
@@ -885,7 +885,6 @@ namespace AvertSleep
         {
             Received = DateTime.Now;
             var key = (long)m.WParam;
-            var pidSend = (int)(long)m.LParam;
             var invoke = this.InvokeRequired;
             if (invoke == true)
                 this.Invoke(new Action(() => DoReciv()));
@@ -904,7 +903,7 @@ namespace AvertSleep
                     Log("送信元のプロセスが" + op + "時にエラー発生。" + ret.ToString() + ' ' + id, ELog.Error);
                 else if (CMy.DevEnv)
                     Log("recieved. " + AvertSleep.Param.FilePath + Environment.NewLine + AvertSleep.Param.CommandLine, ELog.Develop);
-                DoRequest(AvertSleep.Param.ExeState, AvertSleep.Param.WinState, AvertSleep.Param.DevEnv, !AvertSleep.Param.Minim_Close ? false : true);
+                DoRequest(AvertSleep.Param.ExeState, AvertSleep.Param.WinState, AvertSleep.Param.DevEnv, AvertSleep.Param.Minim_Close);
             }
         }
         private void DoRequest(EExeState exeState, EWinState winState, bool dev, bool elap = false)
@@ -1726,7 +1725,7 @@ namespace AvertSleep
                     AvertSleep.DpiUnS(This.LvProcess.Columns[i].Width));
                 #endregion Process
                 Stgs.QuerySearch = This.TsmiQuerySearch.Checked;
-                Library.CDataAndSettings.Save(dir, CMy.Stgs, Stgs, CMy.StgsBin, Stgs.SavePrev, out err);
+                CDataAndSettings.Save(dir, CMy.Stgs, Stgs, CMy.StgsBin, Stgs.SavePrev, out err);
             }
             internal static void Restore(bool help, out string err)
             {
@@ -2389,14 +2388,14 @@ namespace AvertSleep
             var inp = new INPUT { type = (uint)INPUTTYPE.INPUT_MOUSE, };
             inp.U.mi = new MOUSEINPUT { dwFlags = (uint)MOUSEEVENTF.MOVE, dwExtraInfo = IntPtr.Zero, dx = 0, dy = 0, mouseData = 0, time = 0 };
 #pragma warning disable CS0618
-            var mov = Library.NativeMethods.SendInput(1, ref inp, Marshal.SizeOf(typeof(INPUT)));
+            var mov = SendInput(1, ref inp, Marshal.SizeOf(typeof(INPUT)));
 #pragma warning restore
             int lst = Marshal.GetLastWin32Error();
             // On success the normal interval returns and both retry counts reset.
             if (mov == 1 && lst == 0)
             {
-                if (this.TmMouseInput.Interval != (int)Stgs.MouseInterval)
-                    this.TmMouseInput.Interval = (int)Stgs.MouseInterval;
+                if (this.TmMouseInput.Interval != Stgs.MouseInterval)
+                    this.TmMouseInput.Interval = Stgs.MouseInterval;
                 MouseRetry = MouseRetryB = 0;
                 return;
             }
